@@ -26,7 +26,6 @@ namespace System.Data.OracleClient
     public class OracleParameter
     {
         public string ParameterName { get; set; }
-        public OracleType OracleType { get; set; }
         public object Value { get; set; }
     }
 
@@ -34,7 +33,7 @@ namespace System.Data.OracleClient
     {
         public OracleParameter Add(string parameterName, OracleType oracleType)
         {
-            OracleParameter parameter = new OracleParameter { ParameterName = parameterName, OracleType = oracleType };
+            OracleParameter parameter = new OracleParameter { ParameterName = parameterName };
             Add(parameter);
             return parameter;
         }
