@@ -21,13 +21,14 @@ namespace WPFExcelReport
         }
 
         /// <summary>
-        /// 写出报表文件,OpenExcel时显示Excel
+        /// 写出报表文件,OpenExcel时在Excel中打开并显示
         /// </summary>
         public virtual void WriteExcelReport(string fileType)
         {
             exAgent.Save();
             if (fileType == "OpenExcel")
             {
+                exAgent._app.Workbooks.Open(exAgent.ReportFile);
                 exAgent._app.Visible = true;
             }
         }

@@ -9,6 +9,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using WPFExcelReport;
 using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace VELDEREN.Tests
 {
@@ -104,6 +105,9 @@ insert into vkpos values ('00', 'VK', '26', '000123', 1, 'N', 'ART1', 'RED', 100
             Assert.Equal(150, row.GetCell(11).NumericCellValue);
             Assert.Equal(12.5, row.GetCell(14).NumericCellValue);
             Assert.Equal(1900, row.GetCell(16).NumericCellValue);
+            // _app's type is embedded in VELDEREN, so the test reaches the Excel stand-in through reflection.
+            Excel.Application excel = (Excel.Application)typeof(ExcelX).GetField("_app").GetValue(x.exAgent);
+            Assert.Equal(new[] { x.exAgent.ReportFile }, excel.Workbooks);
         }
     }
 }

@@ -8,5 +8,6 @@ namespace Microsoft.Office.Interop.Excel
     public interface _Application
     {
         bool Visible { [LCIDConversion(0), DispId(0x22e)] get; [LCIDConversion(0), DispId(0x22e)] [param: In] set; }
+        Workbooks Workbooks { get; }
     }
 }
