@@ -51,8 +51,6 @@ namespace WPFExcelReport
         {
             try
             {
-                int cell_x = xStart;
-                int cell_y = yStart;
                 DataTable dtSource = setSoruce.Tables["WASTAMM"];
                 DataTable dtbSource = new DataTable();
                 dtbSource.Columns.Add("PI",typeof(String));
@@ -74,7 +72,7 @@ namespace WPFExcelReport
                 dtbSource.Columns.Add("TOTVALUES",typeof(String));
                 dtbSource.Columns.Add("ARTCOL",typeof(String));
                 dtbSource.Merge(dtSource, false, MissingSchemaAction.Ignore);
-                exAgent.DataTableToExcel(dtbSource, 2, 1);
+                exAgent.DataTableToExcel(dtbSource, xStart, yStart);
                 int Records = dtbSource.Rows.Count;
                 exAgent.SetCellValue(1, 1,1);
                 exAgent.BatchConvert2Number(2,12,Records+1,12);
