@@ -47,11 +47,11 @@ namespace WPFExcelReport
         /// <summary>
         /// 填写报表数据
         /// </summary>
-        public void FillInExcelData(DataSet setSoruce, int xStart = 2, int yStart = 1)
+        public void FillInExcelData(DataSet setSource, int xStart = 2, int yStart = 1)
         {
             try
             {
-                DataTable dtSource = setSoruce.Tables["WASTAMM"];
+                DataTable dtSource = setSource.Tables["WASTAMM"];
                 DataTable dtbSource = new DataTable();
                 dtbSource.Columns.Add("PI",typeof(String));
                 dtbSource.Columns.Add("CUSTOMER",typeof(String));
